@@ -1,0 +1,9 @@
+namespace Activation
+{
+    /// <summary>
+    /// Helper for the activation forms.
+    /// </summary>
+    internal class ActivationHelper
+    {
+    }
+}

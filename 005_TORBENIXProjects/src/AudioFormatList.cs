@@ -1,0 +1,26 @@
+using TORBENIX.Basics;
+
+namespace TORBENIX.Projects {
+	public class AudioFormatList : BaseAreaList<AudioFormatArea, AudioFormatList> {
+
+		#region Methods
+		/// <summary>
+		/// Gets the AudioFormatArea, whose time area matches the timestamp.
+		/// </summary>
+		/// <param name="timestamp">The timestamp to check.</param>
+		/// <returns>The fitting AudioFormatArea</returns>
+		public AudioFormatArea GetVideoFormatArea(Timestamp timestamp) {
+			// Same rule as VideoFormatList: the first area whose range contains the timestamp,
+			// with both ends included, or null.
+			var result = Find(delegate(AudioFormatArea area) {
+				if (area.Start <= timestamp && area.End >= timestamp) {
+					return true;
+				} else {
+					return false;
+				}
+			});
+			return result;
+		} // GetVideoFormatArea
+		#endregion Methods
+	} // class AudioFormatList
+}
