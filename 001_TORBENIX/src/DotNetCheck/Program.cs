@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using TORBENIX.Basics;
 using log4net;
@@ -13,5 +14,32 @@ namespace DotNetCheck
         /// </summary>
         public const bool isDebug = true;
 
+        private static readonly ILog log = LogManager.GetLogger(typeof(Program));
+
+        [STAThread]
+        private static void Main()
+        {
+          XmlConfigurator.Configure();
+          MessageBox.Show(Check(), "DotNetCheck");
+        }
+
+        /// <summary>
+        /// Records the installation date and reports it, or Util3's error codes where it can't.
+        /// </summary>
+        internal static string Check()
+        {
+          try
+          {
+            Util3.DebugDetails();
+            Util3.SetInstallDate();
+            return "Installed on " + Util3.GetInstallDate();
+          }
+          catch (ApplicationException)
+          {
+            string text = string.Format("Error code {0}, internal error code {1}", Util3.GetErrorCode(), Util3.GetInternalErrorCode());
+            log.Error(text);
+            return text;
+          }
+        }
   }
 }

@@ -8,5 +8,8 @@ namespace Core
     /// </summary>
     internal class CompressionException : Exception
     {
+        public CompressionException(string message) : base(message)
+        {
+        }
     }
 }

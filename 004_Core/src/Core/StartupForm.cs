@@ -1,4 +1,6 @@
 using System.Windows.Forms;
+using Activation;
+using TORBENIX.Basics;
 
 namespace Core
 {
@@ -17,5 +19,119 @@ namespace Core
         private PictureBox pictureBox;
         private LinkLabel linkLabel1;
         private LinkLabel linkLabel2;
+
+        /// <summary>
+        /// Shows the trial's state while the program starts. The timer goes on (DialogResult OK)
+        /// only while the program may run; cancelButton ends the program.
+        /// </summary>
+        public StartupForm()
+        {
+            InitializeComponent();
+            ShowState();
+        }
+
+        private void ShowState()
+        {
+            if (Licensing.Type == Licensing.LicenseType.Full)
+                statusLabel.Text = "Licensed";
+            else if (Licensing.MayRun)
+                statusLabel.Text = string.Format("Trial: {0} of {1} days left", Licensing.DaysLeft, Licensing.TrialLength);
+            else
+                statusLabel.Text = "The trial has ended. Enter a product key to go on.";
+            progressBar.Maximum = Licensing.TrialLength;
+            progressBar.Value = Licensing.MayRun ? Licensing.DaysLeft : 0;
+            timer.Enabled = Licensing.MayRun;
+        }
+
+        private void timer_Tick(object sender, System.EventArgs e)
+        {
+            timer.Stop();
+            DialogResult = DialogResult.OK;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel = new System.Windows.Forms.Panel();
+            this.pictureBox = new System.Windows.Forms.PictureBox();
+            this.titleLabel = new System.Windows.Forms.Label();
+            this.statusLabel = new System.Windows.Forms.Label();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel2 = new System.Windows.Forms.LinkLabel();
+            this.cancelButton = new System.Windows.Forms.Button();
+            this.timer = new System.Windows.Forms.Timer(this.components);
+            this.panel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel
+            // 
+            this.panel.BackColor = System.Drawing.Color.White;
+            this.panel.Controls.Add(this.pictureBox);
+            this.panel.Controls.Add(this.titleLabel);
+            this.panel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel.Name = "panel";
+            this.panel.Size = new System.Drawing.Size(420, 80);
+            this.pictureBox.Location = new System.Drawing.Point(10, 10);
+            this.pictureBox.Name = "pictureBox";
+            this.pictureBox.Size = new System.Drawing.Size(60, 60);
+            this.titleLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 12F, System.Drawing.FontStyle.Bold);
+            this.titleLabel.Location = new System.Drawing.Point(80, 28);
+            this.titleLabel.Name = "titleLabel";
+            this.titleLabel.Size = new System.Drawing.Size(330, 24);
+            this.titleLabel.Text = ProductInfo.ProductVersionString;
+            // 
+            // statusLabel, progressBar
+            // 
+            this.statusLabel.Location = new System.Drawing.Point(12, 92);
+            this.statusLabel.Name = "statusLabel";
+            this.statusLabel.Size = new System.Drawing.Size(396, 20);
+            this.progressBar.Location = new System.Drawing.Point(12, 116);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(396, 16);
+            // 
+            // linkLabel1, linkLabel2
+            // 
+            this.linkLabel1.Location = new System.Drawing.Point(12, 144);
+            this.linkLabel1.Name = "linkLabel1";
+            this.linkLabel1.Size = new System.Drawing.Size(190, 20);
+            this.linkLabel1.Text = "Enter a product key";
+            this.linkLabel1.LinkClicked += delegate { timer.Stop(); new ProductKeyForm().ShowDialog(this); ShowState(); };
+            this.linkLabel2.Location = new System.Drawing.Point(12, 166);
+            this.linkLabel2.Name = "linkLabel2";
+            this.linkLabel2.Size = new System.Drawing.Size(190, 20);
+            this.linkLabel2.Text = "Activate online";
+            this.linkLabel2.LinkClicked += delegate { timer.Stop(); new OnlineActivationForm().ShowDialog(this); ShowState(); };
+            // 
+            // cancelButton
+            // 
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Location = new System.Drawing.Point(318, 160);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(90, 26);
+            this.cancelButton.Text = "Exit";
+            // 
+            // timer
+            // 
+            this.timer.Interval = 2000;
+            this.timer.Tick += new System.EventHandler(this.timer_Tick);
+            // 
+            // StartupForm
+            // 
+            this.CancelButton = this.cancelButton;
+            this.ClientSize = new System.Drawing.Size(420, 200);
+            this.Controls.Add(this.panel);
+            this.Controls.Add(this.statusLabel);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.linkLabel2);
+            this.Controls.Add(this.cancelButton);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = "StartupForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = ProductInfo.ProductName;
+            this.panel.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -8,6 +8,7 @@ namespace TORBENIX.Basics
   /// </summary>
   public class GenericEventArgs<T> : EventArgs
   {
+    public GenericEventArgs() {}
     public GenericEventArgs(T value) {_value = value;}    
     private T _value;
     public T Value { get { return _value; } set{_value=value;}}

@@ -198,6 +198,184 @@ namespace TORBENIX.Basics
         Section.AlwaysAskOutputDir = value;
       }
     }
+
+    public string LanguageCode
+    {
+      get
+      {
+        return Section.LanguageCode;
+      }
+      set
+      {
+        Section.LanguageCode = value;
+      }
+    }
+    #endregion
+  }
+
+  /// <summary>
+  /// The "Settings" section of the program's configuration. It carries the SettingsSection values
+  /// too, so SettingsPreferences reads the same section.
+  /// </summary>
+  class GuiSection : SettingsSection
+  {
+    #region Implementation of Event Stream
+
+    [ConfigurationProperty("SkinningFolder")]
+    public string SkinningFolder
+    {
+      get
+      {
+        return (string)this["SkinningFolder"];
+      }
+      set
+      {
+        this["SkinningFolder"] = value;
+      }
+    }
+
+    [ConfigurationProperty("SelectedSkin")]
+    public string SelectedSkin
+    {
+      get
+      {
+        return (string)this["SelectedSkin"];
+      }
+      set
+      {
+        this["SelectedSkin"] = value;
+      }
+    }
+
+    [ConfigurationProperty("InverseCutList")]
+    public bool InverseCutList
+    {
+      get
+      {
+        return (bool)this["InverseCutList"];
+      }
+      set
+      {
+        this["InverseCutList"] = value;
+      }
+    }
+
+    [ConfigurationProperty("AutoLoadWebContent")]
+    public bool AutoLoadWebContent
+    {
+      get
+      {
+        return (bool)this["AutoLoadWebContent"];
+      }
+      set
+      {
+        this["AutoLoadWebContent"] = value;
+      }
+    }
+
+    [ConfigurationProperty("MainWindowPosition", DefaultValue = "100;100;790;600")]
+    public string MainWindowPosition
+    {
+      get
+      {
+        return (string)this["MainWindowPosition"];
+      }
+      set
+      {
+        this["MainWindowPosition"] = value;
+      }
+    }
+
+    [ConfigurationProperty("WarnReceiverFormat")]
+    public bool WarnReceiverFormat
+    {
+      get
+      {
+        return (bool)this["WarnReceiverFormat"];
+      }
+      set
+      {
+        this["WarnReceiverFormat"] = value;
+      }
+    }
+
+    [ConfigurationProperty("AlwaysAutoMerge")]
+    public bool AlwaysAutoMerge
+    {
+      get
+      {
+        return (bool)this["AlwaysAutoMerge"];
+      }
+      set
+      {
+        this["AlwaysAutoMerge"] = value;
+      }
+    }
+
+    [ConfigurationProperty("AlwaysScanAdvertising")]
+    public bool AlwaysScanAdvertising
+    {
+      get
+      {
+        return (bool)this["AlwaysScanAdvertising"];
+      }
+      set
+      {
+        this["AlwaysScanAdvertising"] = value;
+      }
+    }
+
+    [ConfigurationProperty("ScanAdvertisingMode")]
+    public GuiPreferences.AutoAdScanMode ScanAdvertisingMode
+    {
+      get
+      {
+        return (GuiPreferences.AutoAdScanMode)this["ScanAdvertisingMode"];
+      }
+      set
+      {
+        this["ScanAdvertisingMode"] = value;
+      }
+    }
+
+    [ConfigurationProperty("IntenseScanAdvertising")]
+    public bool IntenseScanAdvertising
+    {
+      get
+      {
+        return (bool)this["IntenseScanAdvertising"];
+      }
+      set
+      {
+        this["IntenseScanAdvertising"] = value;
+      }
+    }
+
+    [ConfigurationProperty("AlwaysAskOutputDir")]
+    public bool AlwaysAskOutputDir
+    {
+      get
+      {
+        return (bool)this["AlwaysAskOutputDir"];
+      }
+      set
+      {
+        this["AlwaysAskOutputDir"] = value;
+      }
+    }
+
+    [ConfigurationProperty("LanguageCode", DefaultValue = "en")]
+    public string LanguageCode
+    {
+      get
+      {
+        return (string)this["LanguageCode"];
+      }
+      set
+      {
+        this["LanguageCode"] = value;
+      }
+    }
     #endregion
   }
 }

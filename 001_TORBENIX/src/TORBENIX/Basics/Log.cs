@@ -96,7 +96,7 @@ namespace TORBENIX.Basics
 
       // Assign Appender before Setup. An appender set later is not attached.
       if (Appender != null)
-        _logger.Repository.AddAppender(Appender);
+        log4net.Config.BasicConfigurator.Configure(_domain, Appender);
 
       Write("TORBENIX log");   // This mainly to make sure the location of the log is in the top level log4net static properties
     }

@@ -24,8 +24,18 @@ namespace TORBENIX.Basics
     }
   }
 
+  /// <summary>
+  /// Where a preferences class takes its values from.
+  /// </summary>
+  public enum PreferenceOption
+  {
+    Application
+  }
+
   public class Preferences
   {
+    protected PreferenceOption Option;
+
     public static string ProductName
     {
       get

@@ -90,7 +90,7 @@ namespace TORBENIX.Basics
       Option = PreferenceOption.Application;
       Section = (SettingsSection)ConfigurationManager.GetSection("Settings");
 #if vg
-      Services = new ServiceUrls();
+      Services = new ServiceUrls { Section = Section };
 #endif
     }
 

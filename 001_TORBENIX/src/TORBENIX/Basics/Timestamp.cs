@@ -59,6 +59,14 @@ namespace TORBENIX.Basics
     }
 
     /// <summary>
+    /// Copy constructor
+    /// </summary>
+    public Timestamp(Timestamp ts)
+    {
+      _timestamp = ts._timestamp;
+    }
+
+    /// <summary>
     /// Standard constructor
     /// </summary>
     public Timestamp(DateTime time)
@@ -252,6 +260,22 @@ namespace TORBENIX.Basics
       int ms = times - h * 3600000 - m * 60000 - s * 1000;
 
       return (h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00") + "." + ms.ToString("000"));
+    }
+
+    /// <summary>
+    /// KK is replaced by the hours, unpadded, MM, SS and FF by the minutes, seconds and frames (25 a
+    /// second), two digits each. For example, 3,723,160 ms with "KK:MM:SS:FF" gives "1:02:03:04".
+    /// </summary>
+    public string ToString(string format)
+    {
+      int times = (int)(_timestamp);
+
+      int h = times / 3600000;
+      int m = (times - h * 3600000) / 60000;
+      int s = (times - h * 3600000 - m * 60000) / 1000;
+      int f = (times - h * 3600000 - m * 60000 - s * 1000) / 40;
+
+      return format.Replace("KK", h.ToString()).Replace("MM", m.ToString("00")).Replace("SS", s.ToString("00")).Replace("FF", f.ToString("00"));
     }
 
     #region Serialization
