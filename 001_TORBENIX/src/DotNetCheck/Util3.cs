@@ -107,7 +107,7 @@ namespace DotNetCheck
       {
         reg.DeleteSubKeyTree(RegBasePath);
       }
-      RegistryKey reg2 = reg.OpenSubKey(RegBasePath);
+      RegistryKey reg2 = reg.OpenSubKey(RegBasePath, true);
 
       if (reg2 == null)
       {
