@@ -105,6 +105,7 @@ namespace TORBENIX.Tests
     public void LinesReachTheFileWithTheirLevelAndIndent()
     {
       Log.Write(Log.Level.Warning, "careful {0}", 1);
+      Log.Write(Log.Level.Trace, "entering");
       using (Log.Indenter("block"))
       {
         Log.Write(Log.Level.Info, "inside");
@@ -113,6 +114,7 @@ namespace TORBENIX.Tests
       string[] lines = Lines();
       Assert.Contains("DEBUG TORBENIX log", lines);
       Assert.Contains("WARN  careful 1", lines);
+      Assert.Contains("TRACE entering", lines);
       Assert.Contains("DEBUG {{       block", lines);
       Assert.Contains("INFO    inside", lines);
       Assert.Contains(lines, l => l.StartsWith("DEBUG   Exception: boom"));

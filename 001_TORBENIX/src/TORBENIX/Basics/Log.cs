@@ -97,6 +97,8 @@ namespace TORBENIX.Basics
       // Assign Appender before Setup. An appender set later is not attached.
       if (Appender != null)
         log4net.Config.BasicConfigurator.Configure(_domain, Appender);
+      // Every level down to Trace reaches the appender; the root's own default stops at Debug.
+      ((Hierarchy)_domain).Root.Level = log4net.Core.Level.All;
 
       Write("TORBENIX log");   // This mainly to make sure the location of the log is in the top level log4net static properties
     }
