@@ -60,12 +60,17 @@ namespace Core
             get { return Path.Combine(seqOutFolder, string.Format("{0}_{1:00}.ts", projectName, sequenceIdx)); }
         }
 
+        private long OutputLength
+        {
+            get { return File.Exists(OutputFile) ? new FileInfo(OutputFile).Length : 0; }
+        }
+
         /// <summary>
         /// The output's size in percent of the input's.
         /// </summary>
         public int Ratio
         {
-            get { return File.Exists(OutputFile) ? (int)(new FileInfo(OutputFile).Length * 100 / new FileInfo(video.Filename).Length) : 0; }
+            get { return (int)(OutputLength * 100 / new FileInfo(video.Filename).Length); }
         }
 
         /// <summary>
@@ -73,7 +78,7 @@ namespace Core
         /// </summary>
         public double Rate
         {
-            get { return File.Exists(OutputFile) && watch.Elapsed.TotalSeconds > 0 ? new FileInfo(OutputFile).Length / (1024.0 * 1024.0) / watch.Elapsed.TotalSeconds : 0; }
+            get { return watch.Elapsed.TotalSeconds > 0 ? OutputLength / (1024.0 * 1024.0) / watch.Elapsed.TotalSeconds : 0; }
         }
 
         public void Start()
