@@ -79,7 +79,7 @@ namespace TORBENIX.Tests
     [Fact]
     public void AttributesComeBackAsWritten()
     {
-      Font font = new Font(FontFamily.GenericSansSerif, 9.5F, FontStyle.Bold);
+      Font font = new Font(FontFamily.GenericSansSerif, 9.5F, FontStyle.Bold | FontStyle.Italic);
       XmlReader reader = Element(w =>
       {
         XmlHelper.SafeWriteAttributeString(w, "s", "text");
@@ -96,7 +96,7 @@ namespace TORBENIX.Tests
       Assert.Equal(Color.FromArgb(18, 52, 86).ToArgb(), XmlHelper.SafeReadAttributeColor(reader, "c").ToArgb());
       Font back = XmlHelper.SafeReadAttributeFont(reader, "f");
       Assert.Equal(font.Name, back.Name);
-      Assert.Equal(FontStyle.Bold, back.Style);
+      Assert.Equal(FontStyle.Bold | FontStyle.Italic, back.Style);
       Assert.Equal(9.5F, back.Size);
     }
 

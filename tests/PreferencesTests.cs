@@ -142,7 +142,9 @@ namespace TORBENIX.Tests
       Log.Detach();
       Log.Write("while detached");
       Log.Attach();
+      Log.Write("after attach");
       Assert.DoesNotContain(Lines(), l => l.Contains("while detached"));
+      Assert.Contains("DEBUG after attach", Lines());
     }
 
     [Fact]

@@ -10,8 +10,8 @@ namespace TORBENIX.Tests
     private static VideoFormatArea Area(long start, long end)
     {
       VideoFormatArea area = new VideoFormatArea(AspectRatio.AR16_9, FramesPerSecond.FPS25, new Resolution { X = 1920, Y = 1080, IsInterlaced = true });
-      area.Start = start;
-      area.End = end;
+      area.Start = start / 40;
+      area.End = end / 40;
       area.StartTime = new Timestamp(start);
       area.EndTime = new Timestamp(end);
       return area;
@@ -50,17 +50,18 @@ namespace TORBENIX.Tests
       Assert.Equal(videos[0].ToString(), videoCopy[0].ToString());
       Assert.Equal(AspectRatio.AR16_9, videoCopy[0].AR);
 
-      AudioFormatList audios = new AudioFormatList { new AudioFormatArea { Start = 5, End = 9, EndTime = 9 } };
+      AudioFormatList audios = new AudioFormatList { new AudioFormatArea { Start = 5, End = 9, StartTime = 200, EndTime = 360 } };
       AudioFormatList audioCopy = (AudioFormatList)audios.Clone();
       Assert.IsType<AudioFormatArea>(audioCopy[0]);
-      Assert.Same(audioCopy[0], audioCopy.GetVideoFormatArea(new Timestamp(7)));
+      Assert.Same(audioCopy[0], audioCopy.GetVideoFormatArea(new Timestamp(300)));
+      Assert.Null(audioCopy.GetVideoFormatArea(new Timestamp(7)));
 
       ErrorArea error = new ErrorArea { Start = 1, End = 2, ErrorStatus = ErrorArea.Status.Converted };
       error.PidList.Add(256);
       ErrorArea errorCopy = (ErrorArea)error.Clone();
       error.PidList.Add(257);
       Assert.Equal(new List<long> { 256 }, errorCopy.PidList);
-      Assert.Equal(ErrorArea.Status.None, errorCopy.ErrorStatus);
+      Assert.Equal(ErrorArea.Status.Converted, errorCopy.ErrorStatus);
 
       Chapter chapter = new Chapter(10, new Timestamp(0, 0, 1, 80)) { Name = "One" };
       Assert.Equal("One 00:00:01:02 - 00:00:01:02", ((Chapter)chapter.Clone()).ToString());
@@ -103,22 +104,22 @@ namespace TORBENIX.Tests
     {
       VideoTrack recording = new VideoTrack { Filename = "/tmp/rec.ts" };
       recording.MasterMpeg2 = new VideoTrack { Filename = "/tmp/rec.mpg", VideoSource = VideoTrack.Source.Mpeg2 };
-      Project project = new Project { Name = "A/B:C", Recording = recording, TotalSize = 42, DiscFromat = Project.DiscType.BD };
+      Project project = new Project { Name = "A/B:C", Recording = recording, TotalSize = 5000000000L, DiscFromat = Project.DiscType.BD };
       Assert.Equal("A-B-C", project.ValidName);
       Assert.Single(project.VideoTracks);
       Assert.Same(project.VideoTracks[0], project.VideoTracks[0].MasterVideoTrack);
 
       Project copy = (Project)project.Clone();
       Assert.Equal("A/B:C  Copy", copy.Name);
-      Assert.Equal(2, copy.VideoTracks.Count);
+      Assert.Single(copy.VideoTracks);
       Assert.NotSame(recording, copy.Recording);
-      Assert.Equal("/tmp/rec.ts", copy.VideoTracks[1].Filename);
+      Assert.Equal("/tmp/rec.ts", copy.VideoTracks[0].Filename);
       Assert.Equal(Project.DiscType.BD, copy.DiscFromat);
-      Assert.Equal(42, copy.TotalSize);
+      Assert.Equal(5000000000L, copy.TotalSize);
 
       Project mpeg2 = (Project)project.Clone2();
       Assert.Equal("A/B:C_Copy", mpeg2.Name);
-      VideoTrack last = mpeg2.VideoTracks[mpeg2.VideoTracks.Count - 1];
+      VideoTrack last = Assert.Single(mpeg2.VideoTracks);
       Assert.Equal(VideoTrack.Source.Mpeg2, last.VideoSource);
       Assert.Same(recording.MasterMpeg2, last.MasterMpeg2);
       Assert.Same(recording, last.MasterVideoTrack);

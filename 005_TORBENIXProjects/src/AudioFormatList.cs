@@ -10,10 +10,10 @@ namespace TORBENIX.Projects {
 		/// <param name="timestamp">The timestamp to check.</param>
 		/// <returns>The fitting AudioFormatArea</returns>
 		public AudioFormatArea GetVideoFormatArea(Timestamp timestamp) {
-			// Same rule as VideoFormatList: the first area whose range contains the timestamp,
+			// Same rule as VideoFormatList: the first area whose time range contains the timestamp,
 			// with both ends included, or null.
 			var result = Find(delegate(AudioFormatArea area) {
-				if (area.Start <= timestamp && area.End >= timestamp) {
+				if (area.StartTime <= timestamp && area.EndTime >= timestamp) {
 					return true;
 				} else {
 					return false;

@@ -50,8 +50,8 @@ namespace TORBENIX.Projects {
 			e.End = End;
 			e.StartTime = new Timestamp(StartTime);
 			e.EndTime = new Timestamp(EndTime);
+			e.ErrorStatus = ErrorStatus;
 			// The PIDs are copied into the new list so the clone does not share the list.
-			// ErrorStatus is left at its default in the clone.
 			foreach (var pid in PidList) {
 				e.PidList.Add(pid);
 			} // foreach

@@ -29,7 +29,7 @@ namespace TORBENIX.Projects {
 		private string[] videoTrackFiles;
 		private string version;
 		private string label;
-		private int totalSize;
+		private long totalSize;
 		private bool useLocalRemux;
 		private bool useCompress;
 		private bool silent;
@@ -124,7 +124,7 @@ namespace TORBENIX.Projects {
 		/// The total size in bytes of all VideoTracks
 		/// </summary>
 		[XmlElement]
-		public int TotalSize {
+		public long TotalSize {
 			get { return totalSize; }
 			set { totalSize = value; }
 		} // TotalSize
@@ -187,10 +187,10 @@ namespace TORBENIX.Projects {
 				p2.Version = Version;
 				p2.Label = Label;
 				p2.Recording = (VideoTrack)Recording.Clone();
-				// Reading p2.VideoTracks here first auto-adds a clone of p2.Recording, and the
-				// cloned tracks are then added after it. VideoTrackFiles is not copied.
+				// The cloned tracks go straight into the list: reading p2.VideoTracks first would
+				// auto-add another clone of p2.Recording. VideoTrackFiles is not copied.
 				foreach (VideoTrack vt in VideoTracks) {
-					p2.VideoTracks.Add((VideoTrack) vt.Clone());
+					p2.videoTracks.Add((VideoTrack) vt.Clone());
 				} // foreach
 				p2.TotalSize = TotalSize;
 				p2.UseLocalRemux = UseLocalRemux;
@@ -220,7 +220,7 @@ namespace TORBENIX.Projects {
 					tmp.VideoSource = VideoTrack.Source.Mpeg2;
 					tmp.MasterMpeg2 = recording.MasterMpeg2;
 					tmp.MasterVideoTrack = recording;
-					p2.VideoTracks.Add(tmp);
+					p2.videoTracks.Add(tmp);
 				} // foreach
 				p2.TotalSize = TotalSize;
 				p2.UseLocalRemux = UseLocalRemux;

@@ -12,10 +12,10 @@ namespace TORBENIX.Projects {
 		/// <param name="timestamp">The timestamp to check.</param>
 		/// <returns>The fitting VideoFormatArea</returns>
 		public VideoFormatArea GetVideoFormatArea(Timestamp timestamp) {
-			// Returns the first area whose range contains the timestamp, with both ends included.
-			// It returns null if none matches.
+			// Returns the first area whose time range contains the timestamp, with both ends
+			// included. It returns null if none matches.
 			var result = this.Find(delegate(VideoFormatArea area) {
-				if (area.Start <= timestamp && area.End >= timestamp) {
+				if (area.StartTime <= timestamp && area.EndTime >= timestamp) {
 					return true;
 				} else {
 					return false;

@@ -62,6 +62,7 @@ namespace TORBENIX.Basics
 
     private static ILoggerRepository _domain;
     private static FileAppender _appender;
+    private static string _appenderFile;
     private static ILogger _logger;
     private static Type _currentType;
     /// <summary>
@@ -96,7 +97,10 @@ namespace TORBENIX.Basics
 
       // Assign Appender before Setup. An appender set later is not attached.
       if (Appender != null)
+      {
+        _appenderFile = Appender.File;
         log4net.Config.BasicConfigurator.Configure(_domain, Appender);
+      }
       // Every level down to Trace reaches the appender; the root's own default stops at Debug.
       ((Hierarchy)_domain).Root.Level = log4net.Core.Level.All;
 
@@ -250,9 +254,16 @@ namespace TORBENIX.Basics
     {
       if (Logger == null)
         return;
-      // Resetting the configuration clears the repository's appenders, so Attach does not reattach
-      // Appender.
+      // Resetting the configuration clears the repository's appenders. Appender, closed by Detach
+      // or the reset, cannot open again: a new one on its file appends in its place.
       LoggerManager.ResetConfiguration(_domain.Name);
+      if (Appender != null)
+      {
+        Appender = new FileAppender { File = _appenderFile, Layout = Appender.Layout };
+        Appender.ActivateOptions();
+        log4net.Config.BasicConfigurator.Configure(_domain, Appender);
+      }
+      ((Hierarchy)_domain).Root.Level = log4net.Core.Level.All;
 
       Write("Starting logging");
     }

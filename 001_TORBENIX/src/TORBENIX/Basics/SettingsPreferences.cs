@@ -227,6 +227,15 @@ namespace TORBENIX.Basics
   {
     private int _useBackUpWs;
 
+    /// <summary>
+    /// The section comes from ConfigurationManager.GetSection, which hands it out read-only; the
+    /// preferences' setters change it for the running program.
+    /// </summary>
+    public override bool IsReadOnly()
+    {
+      return false;
+    }
+
     #region Implementation of EventStream
 
     [ConfigurationProperty("TemporaryFolder")]

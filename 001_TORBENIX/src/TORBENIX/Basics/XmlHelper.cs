@@ -144,7 +144,7 @@ namespace TORBENIX.Basics
     public static Font SafeReadAttributeFont(XmlReader reader, string attribute)
     {
       string[] values = reader.GetAttribute(attribute).Split('#');
-      // The format is "Name#Style#Size", e.g. "Arial#Bold#9.0". Both the size write and
+      // The format is "Name#Style#Size", e.g. "Arial#Bold, Italic#8.25". Both the size write and
       // float.Parse use the current culture, so a file moved between cultures with different
       // decimal separators may not parse.
       return new Font(values[0], float.Parse(values[2]), (FontStyle)Enum.Parse(typeof(FontStyle), values[1]));
@@ -152,7 +152,7 @@ namespace TORBENIX.Basics
 
     public static void SafeWriteAttributeFont(XmlWriter writer, string attribute, Font font)
     {
-      string fontString = font.Name + "#" + Enum.GetName(typeof(FontStyle), font.Style) + "#" + font.Size.ToString("0.0");
+      string fontString = font.Name + "#" + font.Style.ToString() + "#" + font.Size.ToString("R");
       writer.WriteAttributeString(attribute, fontString);
     }
     #endregion
