@@ -123,7 +123,7 @@ namespace TORBENIX.Tests
     public void CheckReportsTheErrorCodesWhenTheContainerFileIsMissing()
     {
       Assert.Equal("Error code 723, internal error code 724", Program.Check());
-      Assert.Equal(723, Util3.GetErrorCode());
+      Assert.Equal(723, InstallDateHelper.GetErrorCode());
     }
 
     [Fact]
@@ -135,19 +135,19 @@ namespace TORBENIX.Tests
         key.SetValue("DigitalProductId", productId, RegistryValueKind.Binary);
       try
       {
-        Assert.Equal("BBBBB-BBBBB-BBBBB-BBBBB-BBBBC", Util3.GetModifiedWinKey());
+        Assert.Equal("BBBBB-BBBBB-BBBBB-BBBBB-BBBBC", InstallDateHelper.GetModifiedWinKey());
       }
       finally
       {
         using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CurrentVersion))
           key.DeleteValue("DigitalProductId");
       }
-      Assert.Null(Util3.GetModifiedWinKey());
+      Assert.Null(InstallDateHelper.GetModifiedWinKey());
 
       Registry.CurrentUser.CreateSubKey(CurrentVersion + @"\WinSAT").Close();
       try
       {
-        Util3.DebugDetails();
+        InstallDateHelper.DebugDetails();
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(CurrentVersion + @"\WinSAT"))
         {
           string written = (string)key.GetValue("Installation");

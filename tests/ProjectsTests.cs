@@ -53,8 +53,8 @@ namespace TORBENIX.Tests
       AudioFormatList audios = new AudioFormatList { new AudioFormatArea { Start = 5, End = 9, StartTime = 200, EndTime = 360 } };
       AudioFormatList audioCopy = (AudioFormatList)audios.Clone();
       Assert.IsType<AudioFormatArea>(audioCopy[0]);
-      Assert.Same(audioCopy[0], audioCopy.GetVideoFormatArea(new Timestamp(300)));
-      Assert.Null(audioCopy.GetVideoFormatArea(new Timestamp(7)));
+      Assert.Same(audioCopy[0], audioCopy.GetAudioFormatArea(new Timestamp(300)));
+      Assert.Null(audioCopy.GetAudioFormatArea(new Timestamp(7)));
 
       ErrorArea error = new ErrorArea { Start = 1, End = 2, ErrorStatus = ErrorArea.Status.Converted };
       error.PidList.Add(256);
@@ -117,7 +117,7 @@ namespace TORBENIX.Tests
       Assert.Equal(Project.DiscType.BD, copy.DiscFromat);
       Assert.Equal(5000000000L, copy.TotalSize);
 
-      Project mpeg2 = (Project)project.Clone2();
+      Project mpeg2 = (Project)project.CloneToMpeg2();
       Assert.Equal("A/B:C_Copy", mpeg2.Name);
       VideoTrack last = Assert.Single(mpeg2.VideoTracks);
       Assert.Equal(VideoTrack.Source.Mpeg2, last.VideoSource);
@@ -125,7 +125,7 @@ namespace TORBENIX.Tests
       Assert.Same(recording, last.MasterVideoTrack);
 
       Assert.Null(new Project().Clone());
-      Assert.Null(new Project().Clone2());
+      Assert.Null(new Project().CloneToMpeg2());
     }
   }
 }

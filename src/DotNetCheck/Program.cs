@@ -10,7 +10,7 @@ namespace DotNetCheck
   internal class Program
   {
         /// <summary>
-        /// Util3 reads this to pick the 32-bit registry view and to trace error codes.
+        /// InstallDateHelper reads this to pick the 32-bit registry view and to trace error codes.
         /// </summary>
         public const bool isDebug = true;
 
@@ -24,19 +24,19 @@ namespace DotNetCheck
         }
 
         /// <summary>
-        /// Records the installation date and reports it, or Util3's error codes where it can't.
+        /// Records the installation date and reports it, or InstallDateHelper's error codes where it can't.
         /// </summary>
         internal static string Check()
         {
           try
           {
-            Util3.DebugDetails();
-            Util3.SetInstallDate();
-            return "Installed on " + Util3.GetInstallDate();
+            InstallDateHelper.DebugDetails();
+            InstallDateHelper.SetInstallDate();
+            return "Installed on " + InstallDateHelper.GetInstallDate();
           }
           catch (ApplicationException)
           {
-            string text = string.Format("Error code {0}, internal error code {1}", Util3.GetErrorCode(), Util3.GetInternalErrorCode());
+            string text = string.Format("Error code {0}, internal error code {1}", InstallDateHelper.GetErrorCode(), InstallDateHelper.GetInternalErrorCode());
             log.Error(text);
             return text;
           }

@@ -24,7 +24,7 @@ namespace TORBENIX.Basics
       /// <summary>
       /// Selects the backup web service (0 to 2)
       /// </summary>
-      public int BWs
+      public int BackupWebService
       {
         set
         {

@@ -9,7 +9,7 @@ namespace TORBENIX.Projects {
 		/// </summary>
 		/// <param name="timestamp">The timestamp to check.</param>
 		/// <returns>The fitting AudioFormatArea</returns>
-		public AudioFormatArea GetVideoFormatArea(Timestamp timestamp) {
+		public AudioFormatArea GetAudioFormatArea(Timestamp timestamp) {
 			// Same rule as VideoFormatList: the first area whose time range contains the timestamp,
 			// with both ends included, or null.
 			var result = Find(delegate(AudioFormatArea area) {
@@ -20,7 +20,7 @@ namespace TORBENIX.Projects {
 				}
 			});
 			return result;
-		} // GetVideoFormatArea
+		} // GetAudioFormatArea
 		#endregion Methods
 	} // class AudioFormatList
 }

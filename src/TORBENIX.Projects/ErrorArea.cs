@@ -17,7 +17,7 @@ namespace TORBENIX.Projects {
 		/// still replace it.
 		/// </summary>
 		private List<long> pidList = new List<long>();
-		private Status errorSt;
+		private Status errorStatus;
 		#endregion Attributes
 
 		#region Parameters
@@ -34,8 +34,8 @@ namespace TORBENIX.Projects {
 		/// Is the status 'Converted', 'Ignored' or 'None' (not processed)
 		/// </summary>
 		public Status ErrorStatus {
-			get { return errorSt; }
-			set { errorSt = value; }
+			get { return errorStatus; }
+			set { errorStatus = value; }
 		} // ErrorStatus
 		#endregion Parameters
 

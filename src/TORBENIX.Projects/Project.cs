@@ -206,7 +206,7 @@ namespace TORBENIX.Projects {
 		/// Like Clone, but every copied track is switched to the Mpeg2 source and points to this
 		/// project's recording and its MasterMpeg2.
 		/// </summary>
-		public object Clone2() {
+		public object CloneToMpeg2() {
 			if (recording == null) {
 				return null;
 			} else {
@@ -230,7 +230,7 @@ namespace TORBENIX.Projects {
 				p2.DiscFromat = discFormat;
 				return p2;
 			} // if
-		} // Clone2
+		} // CloneToMpeg2
 		#endregion Methods
 	} // Project
 }

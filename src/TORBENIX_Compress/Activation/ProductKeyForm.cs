@@ -27,23 +27,23 @@ namespace Activation
         /// <summary>
         /// Validation handlers kept as fields, so the same instances can be detached later.
         /// </summary>
-        private EventHandler<CancelEventArgs> validatingHandler1;
-        private EventHandler<CancelEventArgs> validatingHandler2;
+        private EventHandler<CancelEventArgs> boxValidatingHandler;
+        private EventHandler<CancelEventArgs> keyValidatingHandler;
 
         public ProductKeyForm()
         {
             InitializeComponent();
             // The first handler checks each box as it is left, the second the whole key on OK.
-            validatingHandler1 = ValidateBox;
-            validatingHandler2 = ValidateKey;
-            maskedTextBox1.Validating += new CancelEventHandler(validatingHandler1);
-            maskedTextBox2.Validating += new CancelEventHandler(validatingHandler1);
-            maskedTextBox3.Validating += new CancelEventHandler(validatingHandler1);
+            boxValidatingHandler = ValidateBox;
+            keyValidatingHandler = ValidateKey;
+            maskedTextBox1.Validating += new CancelEventHandler(boxValidatingHandler);
+            maskedTextBox2.Validating += new CancelEventHandler(boxValidatingHandler);
+            maskedTextBox3.Validating += new CancelEventHandler(boxValidatingHandler);
             FormClosed += delegate
             {
-                maskedTextBox1.Validating -= new CancelEventHandler(validatingHandler1);
-                maskedTextBox2.Validating -= new CancelEventHandler(validatingHandler1);
-                maskedTextBox3.Validating -= new CancelEventHandler(validatingHandler1);
+                maskedTextBox1.Validating -= new CancelEventHandler(boxValidatingHandler);
+                maskedTextBox2.Validating -= new CancelEventHandler(boxValidatingHandler);
+                maskedTextBox3.Validating -= new CancelEventHandler(boxValidatingHandler);
             };
         }
 
@@ -89,7 +89,7 @@ namespace Activation
         private void button1_Click(object sender, EventArgs e)
         {
             CancelEventArgs args = new CancelEventArgs();
-            validatingHandler2(this, args);
+            keyValidatingHandler(this, args);
             if (args.Cancel)
                 return;
             Hide();

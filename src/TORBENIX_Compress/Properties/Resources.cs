@@ -7,7 +7,7 @@ namespace TORBENIX_Compress.Properties
 {
     [DebuggerNonUserCode]
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-    internal class Resources2
+    internal class Resources
     {
         private static ResourceManager resourceMan;
         private static CultureInfo resourceCulture;

@@ -16,7 +16,7 @@ namespace DotNetCheck
   /// Error codes are kept in static fields. Each Add call overwrites the last value, so only the
   /// most recent failure is reported.
   /// </summary>
-  public class Util3
+  public class InstallDateHelper
   {
     #region imports
 
