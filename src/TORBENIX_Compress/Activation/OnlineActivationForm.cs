@@ -19,14 +19,14 @@ namespace Activation
         private System.ComponentModel.IContainer components;
         private FormHeading formHeading;
         private ProgressBar progressBar;
-        private Button button1;
-        private Label label1;
-        private Button button2;
+        private Button retryButton;
+        private Label infoLabel;
+        private Button closeButton;
         private WebBrowser webBrowser;
         private Panel panel;
-        private Label label2;
-        private Button button3;
-        private Label label3;
+        private Label statusLabel;
+        private Button byCodeButton;
+        private Label connectionLabel;
 
         public OnlineActivationForm()
         {
@@ -53,8 +53,8 @@ namespace Activation
         /// </summary>
         private void Send()
         {
-            label2.Text = "Connecting to the activation server...";
-            button3.Enabled = false;
+            statusLabel.Text = "Connecting to the activation server...";
+            byCodeButton.Enabled = false;
             progressBar.Value = 0;
             webBrowser.Navigate(new Uri(ActivationUrl), "", Encoding.ASCII.GetBytes(requestText), "Content-Type: application/x-www-form-urlencoded\r\n");
             timer.Start();
@@ -85,23 +85,23 @@ namespace Activation
         private void GiveUp(string message)
         {
             webBrowser.Stop();
-            label2.Text = message + " Activate by code instead, or try again.";
-            button3.Enabled = true;
+            statusLabel.Text = message + " Activate by code instead, or try again.";
+            byCodeButton.Enabled = true;
         }
 
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             this.formHeading = new HS.Gui.Controls.FormHeading();
-            this.label1 = new System.Windows.Forms.Label();
+            this.infoLabel = new System.Windows.Forms.Label();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.statusLabel = new System.Windows.Forms.Label();
+            this.connectionLabel = new System.Windows.Forms.Label();
             this.webBrowser = new System.Windows.Forms.WebBrowser();
             this.panel = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.retryButton = new System.Windows.Forms.Button();
+            this.closeButton = new System.Windows.Forms.Button();
+            this.byCodeButton = new System.Windows.Forms.Button();
             this.timer = new System.Windows.Forms.Timer(this.components);
             this.panel.SuspendLayout();
             this.SuspendLayout();
@@ -111,23 +111,23 @@ namespace Activation
             this.formHeading.Name = "formHeading";
             this.formHeading.Text = "Online activation";
             // 
-            // label1, progressBar, label2, label3
+            // infoLabel, progressBar, statusLabel, connectionLabel
             // 
-            this.label1.Location = new System.Drawing.Point(12, 60);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(400, 20);
-            this.label1.Text = "The product key is sent to the activation server.";
+            this.infoLabel.Location = new System.Drawing.Point(12, 60);
+            this.infoLabel.Name = "infoLabel";
+            this.infoLabel.Size = new System.Drawing.Size(400, 20);
+            this.infoLabel.Text = "The product key is sent to the activation server.";
             this.progressBar.Location = new System.Drawing.Point(12, 86);
             this.progressBar.Maximum = 30;
             this.progressBar.Name = "progressBar";
             this.progressBar.Size = new System.Drawing.Size(400, 16);
-            this.label2.Location = new System.Drawing.Point(12, 110);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(400, 36);
-            this.label3.Location = new System.Drawing.Point(12, 150);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(400, 20);
-            this.label3.Text = "This needs a connection to the internet.";
+            this.statusLabel.Location = new System.Drawing.Point(12, 110);
+            this.statusLabel.Name = "statusLabel";
+            this.statusLabel.Size = new System.Drawing.Size(400, 36);
+            this.connectionLabel.Location = new System.Drawing.Point(12, 150);
+            this.connectionLabel.Name = "connectionLabel";
+            this.connectionLabel.Size = new System.Drawing.Size(400, 20);
+            this.connectionLabel.Text = "This needs a connection to the internet.";
             // 
             // webBrowser
             // 
@@ -139,27 +139,27 @@ namespace Activation
             // 
             // panel
             // 
-            this.panel.Controls.Add(this.button1);
-            this.panel.Controls.Add(this.button2);
-            this.panel.Controls.Add(this.button3);
+            this.panel.Controls.Add(this.retryButton);
+            this.panel.Controls.Add(this.closeButton);
+            this.panel.Controls.Add(this.byCodeButton);
             this.panel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel.Name = "panel";
             this.panel.Size = new System.Drawing.Size(424, 44);
-            this.button3.Location = new System.Drawing.Point(12, 9);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(130, 26);
-            this.button3.Text = "Activate by code...";
-            this.button3.Click += delegate { new ActivationForm(requestText).ShowDialog(this); };
-            this.button1.Location = new System.Drawing.Point(226, 9);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(90, 26);
-            this.button1.Text = "Try again";
-            this.button1.Click += delegate { Send(); };
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button2.Location = new System.Drawing.Point(322, 9);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(90, 26);
-            this.button2.Text = "Close";
+            this.byCodeButton.Location = new System.Drawing.Point(12, 9);
+            this.byCodeButton.Name = "byCodeButton";
+            this.byCodeButton.Size = new System.Drawing.Size(130, 26);
+            this.byCodeButton.Text = "Activate by code...";
+            this.byCodeButton.Click += delegate { new ActivationForm(requestText).ShowDialog(this); };
+            this.retryButton.Location = new System.Drawing.Point(226, 9);
+            this.retryButton.Name = "retryButton";
+            this.retryButton.Size = new System.Drawing.Size(90, 26);
+            this.retryButton.Text = "Try again";
+            this.retryButton.Click += delegate { Send(); };
+            this.closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.closeButton.Location = new System.Drawing.Point(322, 9);
+            this.closeButton.Name = "closeButton";
+            this.closeButton.Size = new System.Drawing.Size(90, 26);
+            this.closeButton.Text = "Close";
             // 
             // timer
             // 
@@ -168,12 +168,12 @@ namespace Activation
             // 
             // OnlineActivationForm
             // 
-            this.CancelButton = this.button2;
+            this.CancelButton = this.closeButton;
             this.ClientSize = new System.Drawing.Size(424, 230);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.infoLabel);
             this.Controls.Add(this.progressBar);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.statusLabel);
+            this.Controls.Add(this.connectionLabel);
             this.Controls.Add(this.webBrowser);
             this.Controls.Add(this.panel);
             this.Controls.Add(this.formHeading);

@@ -8,22 +8,22 @@ namespace Activation
     public class ProductKeyForm : Form
     {
         private IContainer components;
-        private Button button1;
-        private Label label1;
+        private Button okButton;
+        private Label promptLabel;
         /// <summary>
         /// The three masked boxes hold the parts of the product key; each mask limits what the user
         /// can type.
         /// </summary>
         private MaskedTextBox maskedTextBox1;
-        private Label label2;
+        private Label firstDashLabel;
         private MaskedTextBox maskedTextBox2;
-        private Button button2;
+        private Button cancelButton;
         private Button button3;
         private FormHeading formHeading;
         private Panel panel;
-        private Label label3;
+        private Label secondDashLabel;
         private MaskedTextBox maskedTextBox3;
-        private Label label4;
+        private Label messageLabel;
         /// <summary>
         /// Validation handlers kept as fields, so the same instances can be detached later.
         /// </summary>
@@ -55,13 +55,13 @@ namespace Activation
         private void ValidateBox(object sender, CancelEventArgs e)
         {
             MaskedTextBox box = (MaskedTextBox)sender;
-            label4.Text = box.Text.Length > 0 && !box.MaskCompleted ? "Each part of the product key has five letters or digits." : "";
+            messageLabel.Text = box.Text.Length > 0 && !box.MaskCompleted ? "Each part of the product key has five letters or digits." : "";
         }
 
         private void ValidateKey(object sender, CancelEventArgs e)
         {
             string message = Message(Key);
-            label4.Text = message;
+            messageLabel.Text = message;
             e.Cancel = message.Length > 0;
         }
 
@@ -86,7 +86,7 @@ namespace Activation
             return "";
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void okButton_Click(object sender, EventArgs e)
         {
             CancelEventArgs args = new CancelEventArgs();
             keyValidatingHandler(this, args);
@@ -100,16 +100,16 @@ namespace Activation
         private void InitializeComponent()
         {
             this.formHeading = new HS.Gui.Controls.FormHeading();
-            this.label1 = new System.Windows.Forms.Label();
+            this.promptLabel = new System.Windows.Forms.Label();
             this.maskedTextBox1 = new System.Windows.Forms.MaskedTextBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.firstDashLabel = new System.Windows.Forms.Label();
             this.maskedTextBox2 = new System.Windows.Forms.MaskedTextBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.secondDashLabel = new System.Windows.Forms.Label();
             this.maskedTextBox3 = new System.Windows.Forms.MaskedTextBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.messageLabel = new System.Windows.Forms.Label();
             this.panel = new System.Windows.Forms.Panel();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.okButton = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
             this.panel.SuspendLayout();
             this.SuspendLayout();
@@ -119,47 +119,47 @@ namespace Activation
             this.formHeading.Name = "formHeading";
             this.formHeading.Text = "Product key";
             // 
-            // label1
+            // promptLabel
             // 
-            this.label1.Location = new System.Drawing.Point(12, 60);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(400, 20);
-            this.label1.Text = "Enter the product key you received with your purchase:";
+            this.promptLabel.Location = new System.Drawing.Point(12, 60);
+            this.promptLabel.Name = "promptLabel";
+            this.promptLabel.Size = new System.Drawing.Size(400, 20);
+            this.promptLabel.Text = "Enter the product key you received with your purchase:";
             // 
-            // maskedTextBox1, label2, maskedTextBox2, label3, maskedTextBox3
+            // maskedTextBox1, firstDashLabel, maskedTextBox2, secondDashLabel, maskedTextBox3
             // 
             this.maskedTextBox1.Location = new System.Drawing.Point(12, 86);
             this.maskedTextBox1.Mask = ">AAAAA";
             this.maskedTextBox1.Name = "maskedTextBox1";
             this.maskedTextBox1.Size = new System.Drawing.Size(70, 20);
-            this.label2.Location = new System.Drawing.Point(86, 88);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(12, 20);
-            this.label2.Text = "-";
+            this.firstDashLabel.Location = new System.Drawing.Point(86, 88);
+            this.firstDashLabel.Name = "firstDashLabel";
+            this.firstDashLabel.Size = new System.Drawing.Size(12, 20);
+            this.firstDashLabel.Text = "-";
             this.maskedTextBox2.Location = new System.Drawing.Point(100, 86);
             this.maskedTextBox2.Mask = ">AAAAA";
             this.maskedTextBox2.Name = "maskedTextBox2";
             this.maskedTextBox2.Size = new System.Drawing.Size(70, 20);
-            this.label3.Location = new System.Drawing.Point(174, 88);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(12, 20);
-            this.label3.Text = "-";
+            this.secondDashLabel.Location = new System.Drawing.Point(174, 88);
+            this.secondDashLabel.Name = "secondDashLabel";
+            this.secondDashLabel.Size = new System.Drawing.Size(12, 20);
+            this.secondDashLabel.Text = "-";
             this.maskedTextBox3.Location = new System.Drawing.Point(188, 86);
             this.maskedTextBox3.Mask = ">AAAAA";
             this.maskedTextBox3.Name = "maskedTextBox3";
             this.maskedTextBox3.Size = new System.Drawing.Size(70, 20);
             // 
-            // label4
+            // messageLabel
             // 
-            this.label4.ForeColor = System.Drawing.Color.DarkRed;
-            this.label4.Location = new System.Drawing.Point(12, 116);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(400, 36);
+            this.messageLabel.ForeColor = System.Drawing.Color.DarkRed;
+            this.messageLabel.Location = new System.Drawing.Point(12, 116);
+            this.messageLabel.Name = "messageLabel";
+            this.messageLabel.Size = new System.Drawing.Size(400, 36);
             // 
             // panel
             // 
-            this.panel.Controls.Add(this.button1);
-            this.panel.Controls.Add(this.button2);
+            this.panel.Controls.Add(this.okButton);
+            this.panel.Controls.Add(this.cancelButton);
             this.panel.Controls.Add(this.button3);
             this.panel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel.Name = "panel";
@@ -168,30 +168,30 @@ namespace Activation
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(90, 26);
             this.button3.Visible = false;
-            this.button1.Location = new System.Drawing.Point(226, 9);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(90, 26);
-            this.button1.Text = "OK";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
-            this.button2.CausesValidation = false;
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button2.Location = new System.Drawing.Point(322, 9);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(90, 26);
-            this.button2.Text = "Cancel";
+            this.okButton.Location = new System.Drawing.Point(226, 9);
+            this.okButton.Name = "okButton";
+            this.okButton.Size = new System.Drawing.Size(90, 26);
+            this.okButton.Text = "OK";
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
+            this.cancelButton.CausesValidation = false;
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Location = new System.Drawing.Point(322, 9);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(90, 26);
+            this.cancelButton.Text = "Cancel";
             // 
             // ProductKeyForm
             // 
-            this.AcceptButton = this.button1;
-            this.CancelButton = this.button2;
+            this.AcceptButton = this.okButton;
+            this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(424, 200);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.promptLabel);
             this.Controls.Add(this.maskedTextBox1);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.firstDashLabel);
             this.Controls.Add(this.maskedTextBox2);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.secondDashLabel);
             this.Controls.Add(this.maskedTextBox3);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.messageLabel);
             this.Controls.Add(this.panel);
             this.Controls.Add(this.formHeading);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -14,10 +14,10 @@ namespace TORBENIX_Compress.Components
         /// </summary>
         private System.Windows.Forms.PictureBox processHD;
         private System.Windows.Forms.PictureBox processSD;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Panel panel;
+        private System.Windows.Forms.Label headingLabel;
+        private System.Windows.Forms.Label hdLabel;
+        private System.Windows.Forms.Label sdLabel;
 
         public Main()
         {
@@ -26,22 +26,22 @@ namespace TORBENIX_Compress.Components
 
         private void InitializeComponent()
         {
-            this.panel1 = new System.Windows.Forms.Panel();
-            this.label1 = new System.Windows.Forms.Label();
+            this.panel = new System.Windows.Forms.Panel();
+            this.headingLabel = new System.Windows.Forms.Label();
             this.processHD = new System.Windows.Forms.PictureBox();
             this.processSD = new System.Windows.Forms.PictureBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
-            this.panel1.SuspendLayout();
+            this.hdLabel = new System.Windows.Forms.Label();
+            this.sdLabel = new System.Windows.Forms.Label();
+            this.panel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // label1
+            // headingLabel
             // 
-            this.label1.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
-            this.label1.Location = new System.Drawing.Point(20, 20);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(700, 30);
-            this.label1.Text = "What would you like to compress?";
+            this.headingLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
+            this.headingLabel.Location = new System.Drawing.Point(20, 20);
+            this.headingLabel.Name = "headingLabel";
+            this.headingLabel.Size = new System.Drawing.Size(700, 30);
+            this.headingLabel.Text = "What would you like to compress?";
             // 
             // processHD
             // 
@@ -61,36 +61,36 @@ namespace TORBENIX_Compress.Components
             this.processSD.Size = new System.Drawing.Size(300, 200);
             this.processSD.Click += delegate { MainForm.ShowView(MainForm.SdPanel); };
             // 
-            // label2
+            // hdLabel
             // 
-            this.label2.Location = new System.Drawing.Point(60, 290);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(300, 40);
-            this.label2.Text = "HD recording (MPEG transport stream): opens the HD conversion";
+            this.hdLabel.Location = new System.Drawing.Point(60, 290);
+            this.hdLabel.Name = "hdLabel";
+            this.hdLabel.Size = new System.Drawing.Size(300, 40);
+            this.hdLabel.Text = "HD recording (MPEG transport stream): opens the HD conversion";
             // 
-            // label3
+            // sdLabel
             // 
-            this.label3.Location = new System.Drawing.Point(400, 290);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(300, 40);
-            this.label3.Text = "DVD (VIDEO_TS folder): opens the SD compression";
+            this.sdLabel.Location = new System.Drawing.Point(400, 290);
+            this.sdLabel.Name = "sdLabel";
+            this.sdLabel.Size = new System.Drawing.Size(300, 40);
+            this.sdLabel.Text = "DVD (VIDEO_TS folder): opens the SD compression";
             // 
-            // panel1
+            // panel
             // 
-            this.panel1.Controls.Add(this.label1);
-            this.panel1.Controls.Add(this.processHD);
-            this.panel1.Controls.Add(this.processSD);
-            this.panel1.Controls.Add(this.label2);
-            this.panel1.Controls.Add(this.label3);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Name = "panel1";
+            this.panel.Controls.Add(this.headingLabel);
+            this.panel.Controls.Add(this.processHD);
+            this.panel.Controls.Add(this.processSD);
+            this.panel.Controls.Add(this.hdLabel);
+            this.panel.Controls.Add(this.sdLabel);
+            this.panel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel.Name = "panel";
             // 
             // Main
             // 
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panel);
             this.Name = "Main";
             this.Size = new System.Drawing.Size(790, 560);
-            this.panel1.ResumeLayout(false);
+            this.panel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -11,19 +11,19 @@ namespace TORBENIX_Compress.Components
     public class ViewHD : UserControl
     {
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel runPanel;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button ButRun;
         private System.Windows.Forms.Button backToMain;
-        private System.Windows.Forms.Label label4;
-        /// <summary>
-        /// Browses for the HD source file shown in inputFile.
-        /// </summary>
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label outputLabel;
+        private System.Windows.Forms.Label inputLabel;
         /// <summary>
         /// Browses for the destination folder shown in outputFolder.
         /// </summary>
         private System.Windows.Forms.Button ButOutput;
+        /// <summary>
+        /// Browses for the HD source file shown in inputFile.
+        /// </summary>
         private System.Windows.Forms.Button ButInput;
         private System.Windows.Forms.TextBox outputFolder;
         private System.Windows.Forms.TextBox inputFile;
@@ -31,7 +31,7 @@ namespace TORBENIX_Compress.Components
         /// Timer for the view, kept apart from the conversion so the UI thread is not blocked while
         /// it runs.
         /// </summary>
-        private System.Windows.Forms.Timer timer1;
+        private System.Windows.Forms.Timer progressTimer;
         /// <summary>
         /// A second progress bar, separate from progressBar, so the optimize ratio is shown apart
         /// from run progress.
@@ -40,7 +40,7 @@ namespace TORBENIX_Compress.Components
         private System.Windows.Forms.Label fileInfoLabel;
         private System.Windows.Forms.Label exportPerformanceLabel;
         private System.Windows.Forms.Button ButCancel;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label headingLabel;
 
         private static string urlHelpHdInvalidInputFile = new Uri(Path.Combine(Path.GetDirectoryName(typeof(ViewHD).Assembly.Location), "Views/Help/HdInvalidInputFile.html")).AbsoluteUri;
         /// <summary>
@@ -92,7 +92,7 @@ namespace TORBENIX_Compress.Components
             ButRun.Enabled = false;
             ButCancel.Enabled = true;
             exportPerformanceLabel.Text = "";
-            timer1.Start();
+            progressTimer.Start();
         }
 
         internal void ButCancel_Click(object sender, EventArgs e)
@@ -101,14 +101,14 @@ namespace TORBENIX_Compress.Components
                 _process.Cancel();
         }
 
-        internal void timer1_Tick(object sender, EventArgs e)
+        internal void progressTimer_Tick(object sender, EventArgs e)
         {
             progressBar.Value = _process.Percent;
             optimizeRatio.Value = Math.Min(100, _process.Ratio);
             exportPerformanceLabel.Text = string.Format("{0:0.0} MB/s", _process.Rate);
             if (_process.Stopped)
             {
-                timer1.Stop();
+                progressTimer.Stop();
                 ButRun.Enabled = true;
                 ButCancel.Enabled = false;
                 exportPerformanceLabel.Text = _process.Success ? "Done: " + _process.OutputFile : _process.Canceled ? "Canceled" : "Failed: see the log";
@@ -118,39 +118,39 @@ namespace TORBENIX_Compress.Components
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.headingLabel = new System.Windows.Forms.Label();
+            this.inputLabel = new System.Windows.Forms.Label();
             this.inputFile = new System.Windows.Forms.TextBox();
             this.ButInput = new System.Windows.Forms.Button();
             this.fileInfoLabel = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
+            this.outputLabel = new System.Windows.Forms.Label();
             this.outputFolder = new System.Windows.Forms.TextBox();
             this.ButOutput = new System.Windows.Forms.Button();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.runPanel = new System.Windows.Forms.Panel();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.optimizeRatio = new System.Windows.Forms.ProgressBar();
             this.exportPerformanceLabel = new System.Windows.Forms.Label();
             this.ButRun = new System.Windows.Forms.Button();
             this.ButCancel = new System.Windows.Forms.Button();
             this.backToMain = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.panel1.SuspendLayout();
+            this.progressTimer = new System.Windows.Forms.Timer(this.components);
+            this.runPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // label1
+            // headingLabel
             // 
-            this.label1.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
-            this.label1.Location = new System.Drawing.Point(20, 20);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(700, 30);
-            this.label1.Text = "HD conversion";
+            this.headingLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
+            this.headingLabel.Location = new System.Drawing.Point(20, 20);
+            this.headingLabel.Name = "headingLabel";
+            this.headingLabel.Size = new System.Drawing.Size(700, 30);
+            this.headingLabel.Text = "HD conversion";
             // 
-            // label2, inputFile, ButInput, fileInfoLabel
+            // inputLabel, inputFile, ButInput, fileInfoLabel
             // 
-            this.label2.Location = new System.Drawing.Point(20, 70);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(120, 20);
-            this.label2.Text = "HD recording:";
+            this.inputLabel.Location = new System.Drawing.Point(20, 70);
+            this.inputLabel.Name = "inputLabel";
+            this.inputLabel.Size = new System.Drawing.Size(120, 20);
+            this.inputLabel.Text = "HD recording:";
             this.inputFile.Location = new System.Drawing.Point(140, 68);
             this.inputFile.Name = "inputFile";
             this.inputFile.Size = new System.Drawing.Size(500, 20);
@@ -163,12 +163,12 @@ namespace TORBENIX_Compress.Components
             this.fileInfoLabel.Name = "fileInfoLabel";
             this.fileInfoLabel.Size = new System.Drawing.Size(500, 20);
             // 
-            // label4, outputFolder, ButOutput
+            // outputLabel, outputFolder, ButOutput
             // 
-            this.label4.Location = new System.Drawing.Point(20, 122);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(120, 20);
-            this.label4.Text = "Output folder:";
+            this.outputLabel.Location = new System.Drawing.Point(20, 122);
+            this.outputLabel.Name = "outputLabel";
+            this.outputLabel.Size = new System.Drawing.Size(120, 20);
+            this.outputLabel.Text = "Output folder:";
             this.outputFolder.Location = new System.Drawing.Point(140, 120);
             this.outputFolder.Name = "outputFolder";
             this.outputFolder.Size = new System.Drawing.Size(500, 20);
@@ -178,17 +178,17 @@ namespace TORBENIX_Compress.Components
             this.ButOutput.Text = "Browse...";
             this.ButOutput.Click += new System.EventHandler(this.ButOutput_Click);
             // 
-            // panel1
+            // runPanel
             // 
-            this.panel1.Controls.Add(this.progressBar);
-            this.panel1.Controls.Add(this.optimizeRatio);
-            this.panel1.Controls.Add(this.exportPerformanceLabel);
-            this.panel1.Controls.Add(this.ButRun);
-            this.panel1.Controls.Add(this.ButCancel);
-            this.panel1.Controls.Add(this.backToMain);
-            this.panel1.Location = new System.Drawing.Point(20, 170);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(720, 160);
+            this.runPanel.Controls.Add(this.progressBar);
+            this.runPanel.Controls.Add(this.optimizeRatio);
+            this.runPanel.Controls.Add(this.exportPerformanceLabel);
+            this.runPanel.Controls.Add(this.ButRun);
+            this.runPanel.Controls.Add(this.ButCancel);
+            this.runPanel.Controls.Add(this.backToMain);
+            this.runPanel.Location = new System.Drawing.Point(20, 170);
+            this.runPanel.Name = "runPanel";
+            this.runPanel.Size = new System.Drawing.Size(720, 160);
             this.progressBar.Location = new System.Drawing.Point(0, 0);
             this.progressBar.Name = "progressBar";
             this.progressBar.Size = new System.Drawing.Size(710, 20);
@@ -215,25 +215,25 @@ namespace TORBENIX_Compress.Components
             this.backToMain.Text = "Back";
             this.backToMain.Click += delegate { ((MainForm)ParentForm).ShowMainView(); };
             // 
-            // timer1
+            // progressTimer
             // 
-            this.timer1.Interval = 250;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.progressTimer.Interval = 250;
+            this.progressTimer.Tick += new System.EventHandler(this.progressTimer_Tick);
             // 
             // ViewHD
             // 
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.headingLabel);
+            this.Controls.Add(this.inputLabel);
             this.Controls.Add(this.inputFile);
             this.Controls.Add(this.ButInput);
             this.Controls.Add(this.fileInfoLabel);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.outputLabel);
             this.Controls.Add(this.outputFolder);
             this.Controls.Add(this.ButOutput);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.runPanel);
             this.Name = "ViewHD";
             this.Size = new System.Drawing.Size(790, 560);
-            this.panel1.ResumeLayout(false);
+            this.runPanel.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

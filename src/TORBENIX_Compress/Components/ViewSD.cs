@@ -23,8 +23,8 @@ namespace TORBENIX_Compress.Components
         /// </summary>
         private int VtsListLastSelectedIdx;
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.GroupBox folderGroupBox;
+        private System.Windows.Forms.Label headingLabel;
         private System.Windows.Forms.GroupBox vtsGroupBox;
         private System.Windows.Forms.Label vtsDiscSize;
         private System.Windows.Forms.ListBox vtsList;
@@ -47,14 +47,14 @@ namespace TORBENIX_Compress.Components
         private System.Windows.Forms.Button ButInput;
         private System.Windows.Forms.TextBox outputFolder;
         private System.Windows.Forms.TextBox inputFolder;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Label inputLabel;
+        private System.Windows.Forms.Label outputLabel;
+        private System.Windows.Forms.Label statusLabel;
+        private System.Windows.Forms.Panel runPanel;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button ButRun;
         private System.Windows.Forms.Button backToMain;
-        private System.Windows.Forms.Timer timer1;
+        private System.Windows.Forms.Timer progressTimer;
         private System.Windows.Forms.Button ButCancel;
 
         public ViewSD()
@@ -130,14 +130,14 @@ namespace TORBENIX_Compress.Components
             }
             catch (CompressionException ex)
             {
-                label4.Text = ex.Message;
+                statusLabel.Text = ex.Message;
                 return;
             }
             process.Start();
             ButRun.Enabled = false;
             ButCancel.Enabled = true;
-            label4.Text = "Compressing...";
-            timer1.Start();
+            statusLabel.Text = "Compressing...";
+            progressTimer.Start();
         }
 
         internal void ButCancel_Click(object sender, EventArgs e)
@@ -146,27 +146,27 @@ namespace TORBENIX_Compress.Components
                 process.Cancel();
         }
 
-        internal void timer1_Tick(object sender, EventArgs e)
+        internal void progressTimer_Tick(object sender, EventArgs e)
         {
             progressBar.Value = Math.Min(100, NativeMethods.GetProgress());
             if (process.Stopped)
             {
-                timer1.Stop();
+                progressTimer.Stop();
                 ButRun.Enabled = true;
                 ButCancel.Enabled = false;
-                label4.Text = process.Success ? "Done: " + outputFolder.Text : "Canceled";
+                statusLabel.Text = process.Success ? "Done: " + outputFolder.Text : "Canceled";
             }
         }
 
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.label1 = new System.Windows.Forms.Label();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.headingLabel = new System.Windows.Forms.Label();
+            this.folderGroupBox = new System.Windows.Forms.GroupBox();
+            this.inputLabel = new System.Windows.Forms.Label();
             this.inputFolder = new System.Windows.Forms.TextBox();
             this.ButInput = new System.Windows.Forms.Button();
-            this.label3 = new System.Windows.Forms.Label();
+            this.outputLabel = new System.Windows.Forms.Label();
             this.outputFolder = new System.Windows.Forms.TextBox();
             this.ButOutput = new System.Windows.Forms.Button();
             this.vtsGroupBox = new System.Windows.Forms.GroupBox();
@@ -177,43 +177,43 @@ namespace TORBENIX_Compress.Components
             this.vtsDiscSize = new System.Windows.Forms.Label();
             this.ratioTrackBar = new System.Windows.Forms.TrackBar();
             this.vtsRatioName = new System.Windows.Forms.Label();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.runPanel = new System.Windows.Forms.Panel();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.label4 = new System.Windows.Forms.Label();
+            this.statusLabel = new System.Windows.Forms.Label();
             this.ButRun = new System.Windows.Forms.Button();
             this.ButCancel = new System.Windows.Forms.Button();
             this.backToMain = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.groupBox2.SuspendLayout();
+            this.progressTimer = new System.Windows.Forms.Timer(this.components);
+            this.folderGroupBox.SuspendLayout();
             this.vtsGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ratioTrackBar)).BeginInit();
-            this.panel1.SuspendLayout();
+            this.runPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // label1
+            // headingLabel
             // 
-            this.label1.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
-            this.label1.Location = new System.Drawing.Point(20, 10);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(700, 30);
-            this.label1.Text = "SD (DVD) compression";
+            this.headingLabel.Font = new System.Drawing.Font(this.Font.FontFamily, 14F, System.Drawing.FontStyle.Bold);
+            this.headingLabel.Location = new System.Drawing.Point(20, 10);
+            this.headingLabel.Name = "headingLabel";
+            this.headingLabel.Size = new System.Drawing.Size(700, 30);
+            this.headingLabel.Text = "SD (DVD) compression";
             // 
-            // groupBox2
+            // folderGroupBox
             // 
-            this.groupBox2.Controls.Add(this.label2);
-            this.groupBox2.Controls.Add(this.inputFolder);
-            this.groupBox2.Controls.Add(this.ButInput);
-            this.groupBox2.Controls.Add(this.label3);
-            this.groupBox2.Controls.Add(this.outputFolder);
-            this.groupBox2.Controls.Add(this.ButOutput);
-            this.groupBox2.Location = new System.Drawing.Point(20, 45);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(720, 85);
-            this.groupBox2.Text = "Folders";
-            this.label2.Location = new System.Drawing.Point(10, 22);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(110, 20);
-            this.label2.Text = "VIDEO_TS folder:";
+            this.folderGroupBox.Controls.Add(this.inputLabel);
+            this.folderGroupBox.Controls.Add(this.inputFolder);
+            this.folderGroupBox.Controls.Add(this.ButInput);
+            this.folderGroupBox.Controls.Add(this.outputLabel);
+            this.folderGroupBox.Controls.Add(this.outputFolder);
+            this.folderGroupBox.Controls.Add(this.ButOutput);
+            this.folderGroupBox.Location = new System.Drawing.Point(20, 45);
+            this.folderGroupBox.Name = "folderGroupBox";
+            this.folderGroupBox.Size = new System.Drawing.Size(720, 85);
+            this.folderGroupBox.Text = "Folders";
+            this.inputLabel.Location = new System.Drawing.Point(10, 22);
+            this.inputLabel.Name = "inputLabel";
+            this.inputLabel.Size = new System.Drawing.Size(110, 20);
+            this.inputLabel.Text = "VIDEO_TS folder:";
             this.inputFolder.Location = new System.Drawing.Point(120, 20);
             this.inputFolder.Name = "inputFolder";
             this.inputFolder.Size = new System.Drawing.Size(500, 20);
@@ -222,10 +222,10 @@ namespace TORBENIX_Compress.Components
             this.ButInput.Size = new System.Drawing.Size(80, 24);
             this.ButInput.Text = "Browse...";
             this.ButInput.Click += new System.EventHandler(this.ButInput_Click);
-            this.label3.Location = new System.Drawing.Point(10, 54);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(110, 20);
-            this.label3.Text = "Output folder:";
+            this.outputLabel.Location = new System.Drawing.Point(10, 54);
+            this.outputLabel.Name = "outputLabel";
+            this.outputLabel.Size = new System.Drawing.Size(110, 20);
+            this.outputLabel.Text = "Output folder:";
             this.outputFolder.Location = new System.Drawing.Point(120, 52);
             this.outputFolder.Name = "outputFolder";
             this.outputFolder.Size = new System.Drawing.Size(500, 20);
@@ -281,22 +281,22 @@ namespace TORBENIX_Compress.Components
             this.vtsRatioName.Name = "vtsRatioName";
             this.vtsRatioName.Size = new System.Drawing.Size(290, 20);
             // 
-            // panel1
+            // runPanel
             // 
-            this.panel1.Controls.Add(this.progressBar);
-            this.panel1.Controls.Add(this.label4);
-            this.panel1.Controls.Add(this.ButRun);
-            this.panel1.Controls.Add(this.ButCancel);
-            this.panel1.Controls.Add(this.backToMain);
-            this.panel1.Location = new System.Drawing.Point(20, 380);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(720, 100);
+            this.runPanel.Controls.Add(this.progressBar);
+            this.runPanel.Controls.Add(this.statusLabel);
+            this.runPanel.Controls.Add(this.ButRun);
+            this.runPanel.Controls.Add(this.ButCancel);
+            this.runPanel.Controls.Add(this.backToMain);
+            this.runPanel.Location = new System.Drawing.Point(20, 380);
+            this.runPanel.Name = "runPanel";
+            this.runPanel.Size = new System.Drawing.Size(720, 100);
             this.progressBar.Location = new System.Drawing.Point(0, 0);
             this.progressBar.Name = "progressBar";
             this.progressBar.Size = new System.Drawing.Size(710, 20);
-            this.label4.Location = new System.Drawing.Point(0, 28);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(710, 20);
+            this.statusLabel.Location = new System.Drawing.Point(0, 28);
+            this.statusLabel.Name = "statusLabel";
+            this.statusLabel.Size = new System.Drawing.Size(710, 20);
             this.ButRun.Location = new System.Drawing.Point(0, 60);
             this.ButRun.Name = "ButRun";
             this.ButRun.Size = new System.Drawing.Size(100, 28);
@@ -314,25 +314,25 @@ namespace TORBENIX_Compress.Components
             this.backToMain.Text = "Back";
             this.backToMain.Click += delegate { ((MainForm)ParentForm).ShowMainView(); };
             // 
-            // timer1
+            // progressTimer
             // 
-            this.timer1.Interval = 250;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.progressTimer.Interval = 250;
+            this.progressTimer.Tick += new System.EventHandler(this.progressTimer_Tick);
             // 
             // ViewSD
             // 
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.headingLabel);
+            this.Controls.Add(this.folderGroupBox);
             this.Controls.Add(this.vtsGroupBox);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.runPanel);
             this.Name = "ViewSD";
             this.Size = new System.Drawing.Size(790, 560);
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
+            this.folderGroupBox.ResumeLayout(false);
+            this.folderGroupBox.PerformLayout();
             this.vtsGroupBox.ResumeLayout(false);
             this.vtsGroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ratioTrackBar)).EndInit();
-            this.panel1.ResumeLayout(false);
+            this.runPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

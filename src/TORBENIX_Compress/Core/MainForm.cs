@@ -10,9 +10,9 @@ namespace Core
     {
         private System.ComponentModel.IContainer components;
         private MenuStrip menuStrip;
-        private ToolStripMenuItem menuItem1;
-        private ToolStripMenuItem menuItem2;
-        private ToolStripMenuItem menuItem3;
+        private ToolStripMenuItem fileMenuItem;
+        private ToolStripMenuItem startMenuItem;
+        private ToolStripMenuItem hdMenuItem;
         private Main mainView;
         private ViewHD hdView;
         private ViewSD sdView;
@@ -21,12 +21,12 @@ namespace Core
         /// </summary>
         private ShapeContainer shapeContainer;
         private LineShape lineShape;
-        private ToolStripMenuItem menuItem4;
-        private ToolStripMenuItem menuItem5;
-        private ToolStripMenuItem menuItem6;
+        private ToolStripMenuItem sdMenuItem;
+        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem helpMenuItem;
         private ToolStripSeparator separator1;
         private ToolStripSeparator separator2;
-        private ToolStripMenuItem menuItem7;
+        private ToolStripMenuItem productKeyMenuItem;
         /// <summary>
         /// The view now on screen. It is static, so there is one per process, not one per form.
         /// </summary>
@@ -65,15 +65,15 @@ namespace Core
         private void InitializeComponent()
         {
             this.menuStrip = new System.Windows.Forms.MenuStrip();
-            this.menuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.startMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.separator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.menuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.hdMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sdMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.separator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.menuItem5 = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuItem6 = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuItem7 = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.productKeyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.shapeContainer = new Microsoft.VisualBasic.PowerPacks.ShapeContainer();
             this.lineShape = new Microsoft.VisualBasic.PowerPacks.LineShape();
             this.mainView = new TORBENIX_Compress.Components.Main();
@@ -84,35 +84,35 @@ namespace Core
             // 
             // menuStrip
             // 
-            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuItem1, this.menuItem6 });
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fileMenuItem, this.helpMenuItem });
             this.menuStrip.Name = "menuStrip";
             // 
-            // menuItem1
+            // fileMenuItem
             // 
-            this.menuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuItem2, this.separator1, this.menuItem3, this.menuItem4, this.separator2, this.menuItem5 });
-            this.menuItem1.Name = "menuItem1";
-            this.menuItem1.Text = "&File";
-            this.menuItem2.Name = "menuItem2";
-            this.menuItem2.Text = "&Start";
-            this.menuItem2.Click += delegate { ShowMainView(); };
-            this.menuItem3.Name = "menuItem3";
-            this.menuItem3.Text = "&HD conversion";
-            this.menuItem3.Click += delegate { ShowView(HdPanel); };
-            this.menuItem4.Name = "menuItem4";
-            this.menuItem4.Text = "S&D compression";
-            this.menuItem4.Click += delegate { ShowView(SdPanel); };
-            this.menuItem5.Name = "menuItem5";
-            this.menuItem5.Text = "E&xit";
-            this.menuItem5.Click += delegate { Close(); };
+            this.fileMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.startMenuItem, this.separator1, this.hdMenuItem, this.sdMenuItem, this.separator2, this.exitMenuItem });
+            this.fileMenuItem.Name = "fileMenuItem";
+            this.fileMenuItem.Text = "&File";
+            this.startMenuItem.Name = "startMenuItem";
+            this.startMenuItem.Text = "&Start";
+            this.startMenuItem.Click += delegate { ShowMainView(); };
+            this.hdMenuItem.Name = "hdMenuItem";
+            this.hdMenuItem.Text = "&HD conversion";
+            this.hdMenuItem.Click += delegate { ShowView(HdPanel); };
+            this.sdMenuItem.Name = "sdMenuItem";
+            this.sdMenuItem.Text = "S&D compression";
+            this.sdMenuItem.Click += delegate { ShowView(SdPanel); };
+            this.exitMenuItem.Name = "exitMenuItem";
+            this.exitMenuItem.Text = "E&xit";
+            this.exitMenuItem.Click += delegate { Close(); };
             // 
-            // menuItem6
+            // helpMenuItem
             // 
-            this.menuItem6.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.menuItem7 });
-            this.menuItem6.Name = "menuItem6";
-            this.menuItem6.Text = "&Help";
-            this.menuItem7.Name = "menuItem7";
-            this.menuItem7.Text = "&Product key...";
-            this.menuItem7.Click += delegate { new ProductKeyForm().ShowDialog(this); };
+            this.helpMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.productKeyMenuItem });
+            this.helpMenuItem.Name = "helpMenuItem";
+            this.helpMenuItem.Text = "&Help";
+            this.productKeyMenuItem.Name = "productKeyMenuItem";
+            this.productKeyMenuItem.Text = "&Product key...";
+            this.productKeyMenuItem.Click += delegate { new ProductKeyForm().ShowDialog(this); };
             // 
             // shapeContainer
             // 

@@ -17,8 +17,8 @@ namespace Core
         private Timer timer;
         private Panel panel;
         private PictureBox pictureBox;
-        private LinkLabel linkLabel1;
-        private LinkLabel linkLabel2;
+        private LinkLabel productKeyLinkLabel;
+        private LinkLabel onlineActivationLinkLabel;
 
         /// <summary>
         /// Shows the trial's state while the program starts. The timer goes on (DialogResult OK)
@@ -57,8 +57,8 @@ namespace Core
             this.titleLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel2 = new System.Windows.Forms.LinkLabel();
+            this.productKeyLinkLabel = new System.Windows.Forms.LinkLabel();
+            this.onlineActivationLinkLabel = new System.Windows.Forms.LinkLabel();
             this.cancelButton = new System.Windows.Forms.Button();
             this.timer = new System.Windows.Forms.Timer(this.components);
             this.panel.SuspendLayout();
@@ -90,18 +90,18 @@ namespace Core
             this.progressBar.Name = "progressBar";
             this.progressBar.Size = new System.Drawing.Size(396, 16);
             // 
-            // linkLabel1, linkLabel2
+            // productKeyLinkLabel, onlineActivationLinkLabel
             // 
-            this.linkLabel1.Location = new System.Drawing.Point(12, 144);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new System.Drawing.Size(190, 20);
-            this.linkLabel1.Text = "Enter a product key";
-            this.linkLabel1.LinkClicked += delegate { timer.Stop(); new ProductKeyForm().ShowDialog(this); ShowState(); };
-            this.linkLabel2.Location = new System.Drawing.Point(12, 166);
-            this.linkLabel2.Name = "linkLabel2";
-            this.linkLabel2.Size = new System.Drawing.Size(190, 20);
-            this.linkLabel2.Text = "Activate online";
-            this.linkLabel2.LinkClicked += delegate { timer.Stop(); new OnlineActivationForm().ShowDialog(this); ShowState(); };
+            this.productKeyLinkLabel.Location = new System.Drawing.Point(12, 144);
+            this.productKeyLinkLabel.Name = "productKeyLinkLabel";
+            this.productKeyLinkLabel.Size = new System.Drawing.Size(190, 20);
+            this.productKeyLinkLabel.Text = "Enter a product key";
+            this.productKeyLinkLabel.LinkClicked += delegate { timer.Stop(); new ProductKeyForm().ShowDialog(this); ShowState(); };
+            this.onlineActivationLinkLabel.Location = new System.Drawing.Point(12, 166);
+            this.onlineActivationLinkLabel.Name = "onlineActivationLinkLabel";
+            this.onlineActivationLinkLabel.Size = new System.Drawing.Size(190, 20);
+            this.onlineActivationLinkLabel.Text = "Activate online";
+            this.onlineActivationLinkLabel.LinkClicked += delegate { timer.Stop(); new OnlineActivationForm().ShowDialog(this); ShowState(); };
             // 
             // cancelButton
             // 
@@ -123,8 +123,8 @@ namespace Core
             this.Controls.Add(this.panel);
             this.Controls.Add(this.statusLabel);
             this.Controls.Add(this.progressBar);
-            this.Controls.Add(this.linkLabel1);
-            this.Controls.Add(this.linkLabel2);
+            this.Controls.Add(this.productKeyLinkLabel);
+            this.Controls.Add(this.onlineActivationLinkLabel);
             this.Controls.Add(this.cancelButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "StartupForm";
