@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Core;
 using TORBENIX.Editor;
+using TORBENIX.TS;
 using TORBENIX_Compress.Components;
 using Xunit;
 
@@ -115,9 +116,9 @@ namespace TORBENIX.Tests
 
     private string Recording(int packets)
     {
-      byte[] data = new byte[packets * 188];
+      byte[] data = new byte[packets * TSreader.PacketSize];
       for (int i = 0; i < data.Length; i++)
-        data[i] = i % 188 == 0 ? (byte)0x47 : (byte)(i / 188);
+        data[i] = i % TSreader.PacketSize == 0 ? TSreader.SyncByte : (byte)(i / TSreader.PacketSize);
       string file = Path.Combine(root, "show.ts");
       File.WriteAllBytes(file, data);
       return file;

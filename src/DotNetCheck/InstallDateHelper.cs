@@ -472,7 +472,6 @@ namespace DotNetCheck
     /// </summary>
     public static byte[] GetWinKey()
     {
-      byte[] digitalProductId;
       RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", false);
 
       if (key == null)
@@ -480,14 +479,7 @@ namespace DotNetCheck
         return null;
       }
 
-      digitalProductId = key.GetValue("DigitalProductId", null) as byte[];
-
-      if (digitalProductId != null)
-      {
-        return digitalProductId;
-      }
-
-      return null;
+      return key.GetValue("DigitalProductId", null) as byte[];
     }
 
     /// <summary>
@@ -510,8 +502,8 @@ namespace DotNetCheck
       // Bytes 52 to 66, 15 in all, are treated as one base-256 number that is repeatedly divided
       // by 24. Each remainder picks a character from KEY_CHARS. This modifies the array returned
       // by GetWinKey.
-      isWin8 = (byte)((digitalProductId[66] / 6) & 1);
-      digitalProductId[66] = (byte)((digitalProductId[66] & 0xf7) | ((isWin8 & 2) * 4));
+      isWin8 = (byte)((digitalProductId[KEY_STRING_END] / 6) & 1);
+      digitalProductId[KEY_STRING_END] = (byte)((digitalProductId[KEY_STRING_END] & 0xf7) | ((isWin8 & 2) * 4));
       StringBuilder key = new StringBuilder();
       int i = 24;
 

@@ -104,9 +104,7 @@ namespace TORBENIX.Basics
         // The format is "left;top;width;height", e.g. "100;100;790;600", as written by the setter.
         // A malformed value throws a parse or index exception.
         Rectangle rect = new Rectangle(int.Parse(value[0]), int.Parse(value[1]), int.Parse(value[2]), int.Parse(value[3]));
-        Screen[] screens = Screen.AllScreens;
-
-        foreach (Screen screen in screens)
+        foreach (Screen screen in Screen.AllScreens)
         {
           // set the window ontop of maximum one screen (before: null if more then one screen (for / icw virtual screens), leading to wrong positions)
           if (rect.IntersectsWith(screen.WorkingArea))

@@ -42,9 +42,7 @@ namespace TORBENIX.Basics
       {
         // The product name is the namespace of this class, "TORBENIX.Basics" as declared, so moving
         // the class to another namespace changes the name everywhere it is used.
-        Type t = typeof(Preferences); // Information! changing classes will break user settings, maintaining internal class namespace and structure (right name in above using)
-
-        return t.Namespace;
+        return typeof(Preferences).Namespace; // Information! changing classes will break user settings, maintaining internal class namespace and structure (right name in above using)
       }
     }
 

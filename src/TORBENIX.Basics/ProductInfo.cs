@@ -34,8 +34,7 @@ namespace TORBENIX.Basics
     {
       get
       {
-        string copy = (IsDemo ? "Demo" : "Version");
-        return ProductName + " " + copy + " " + Version;
+        return ProductName + " " + (IsDemo ? "Demo" : "Version") + " " + Version;
       }
     }
 

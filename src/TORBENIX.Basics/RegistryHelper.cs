@@ -145,8 +145,7 @@ namespace TORBENIX.Basics
       {
         // Values that are not whole numbers, including the "" returned when missing, fall back to
         // defaultValue.
-        bool ok = int.TryParse(value, out result);
-        if (!ok)
+        if (!int.TryParse(value, out result))
           result = defaultValue;
       }
       return result;
@@ -279,7 +278,6 @@ namespace TORBENIX.Basics
     public int SubKeyCount()
     {
       RegistryKey rk = _baseRegistryKey;
-      int returnValue;
 
       try
       {
@@ -290,8 +288,7 @@ namespace TORBENIX.Basics
           {
             // Returns 0 for a missing key or any error, so an absent key looks the same as an
             // empty one.
-            returnValue = sk1.SubKeyCount;
-            return returnValue;
+            return sk1.SubKeyCount;
           }
           else
             return 0;

@@ -176,7 +176,7 @@ namespace TORBENIX.Basics
       {
         // This is 27000 ticks per millisecond plus a small correction of _timestamp / 28. Example:
         // 1000 ms gives 27,000,000 + 35 = 27,000,035.
-        return (long)((_timestamp * 27000L) + (long)(0.5 + (double)(_timestamp / 28)));
+        return _timestamp * 27000L + (long)(0.5 + _timestamp / 28);
       }
     }
 
@@ -195,8 +195,7 @@ namespace TORBENIX.Basics
       {
         // The result is a date in year 1 plus the stored span. Negative values throw
         // ArgumentOutOfRangeException.
-        DateTime time = new DateTime(_timestamp * TimeSpan.TicksPerMillisecond);
-        return time;
+        return new DateTime(_timestamp * TimeSpan.TicksPerMillisecond);
       }
     }
 

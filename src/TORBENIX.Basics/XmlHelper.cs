@@ -152,8 +152,7 @@ namespace TORBENIX.Basics
 
     public static void SafeWriteAttributeFont(XmlWriter writer, string attribute, Font font)
     {
-      string fontString = font.Name + "#" + font.Style.ToString() + "#" + font.Size.ToString("R");
-      writer.WriteAttributeString(attribute, fontString);
+      writer.WriteAttributeString(attribute, font.Name + "#" + font.Style.ToString() + "#" + font.Size.ToString("R"));
     }
     #endregion
 

@@ -12,14 +12,13 @@ namespace TORBENIX.Projects {
 		public AudioFormatArea GetAudioFormatArea(Timestamp timestamp) {
 			// Same rule as VideoFormatList: the first area whose time range contains the timestamp,
 			// with both ends included, or null.
-			var result = Find(delegate(AudioFormatArea area) {
+			return Find(delegate(AudioFormatArea area) {
 				if (area.StartTime <= timestamp && area.EndTime >= timestamp) {
 					return true;
 				} else {
 					return false;
 				}
 			});
-			return result;
 		} // GetAudioFormatArea
 		#endregion Methods
 	} // class AudioFormatList

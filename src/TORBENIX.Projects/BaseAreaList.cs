@@ -95,8 +95,7 @@ namespace TORBENIX.Projects {
 			// Each area is cloned into a new L, so the clone shares no areas with this list.
 			// Subscribers to ItemsChanged are not carried over.
 			var l = new L();
-			var allItems = this.ToList();
-			foreach (var item in allItems) {
+			foreach (var item in this) {
 				l.Add((T)item.Clone());
 			}
 			return l;
@@ -125,8 +124,7 @@ namespace TORBENIX.Projects {
 		public List<object> GetObjectList( ) {
 			// Returns a shallow copy: the areas themselves are not cloned.
 			var result = new List<object>();
-			var allAreas = this.ToList();
-			foreach (var area in allAreas) {
+			foreach (var area in this) {
 				result.Add(area);
 			}
 			return result;

@@ -62,10 +62,8 @@ namespace TORBENIX.Projects {
 			return ToString("KK:MM:SS:FF");
 		} // ToString
 		public override string ToString(string format) {
-			var s = base.ToString(format);
 			// The name is put before the range. A null name leaves a leading space.
-			s = String.Format("{0} {1}", Name, s);
-			return s;
+			return String.Format("{0} {1}", Name, base.ToString(format));
 		} // ToString
 		#endregion Methods
 

@@ -14,14 +14,13 @@ namespace TORBENIX.Projects {
 		public VideoFormatArea GetVideoFormatArea(Timestamp timestamp) {
 			// Returns the first area whose time range contains the timestamp, with both ends
 			// included. It returns null if none matches.
-			var result = this.Find(delegate(VideoFormatArea area) {
+			return this.Find(delegate(VideoFormatArea area) {
 				if (area.StartTime <= timestamp && area.EndTime >= timestamp) {
 					return true;
 				} else {
 					return false;
 				}
 			});
-			return result;
 		} // GetVideoFormatArea
 		#endregion Methods
 	} // class VideoFormatList
